@@ -168,7 +168,7 @@ public class TargetAction : MonoBehaviour {
 				// 破砕エフェクトのプレハブを呼び出す
 				Instantiate(itsBreakEffect, itsTransform.position, Quaternion.identity);
 				// ゲーム進行制御オブジェクトに得点を伝える
-				itsGameController.SendMessage("TargetHit", (itsPhase == 1) ? Mathf.Floor((itsTransform.position.z + 0.5f) * (0.25f - tempLugging) * 10000) : 0);
+				itsGameController.SendMessage("TargetHit", (itsPhase == 1) ? Mathf.FloorToInt((itsTransform.position.z + 0.5f) * (0.25f - tempLugging) * 10000) : 0);
 				// 自己消去
 				Destroy(gameObject);
 			}
