@@ -121,15 +121,14 @@ public static class Scene {
 
 	// A disc of eight triangles, 0.25 across, facing the camera
 	private static GameObject Disc(GameObject theObject) {
-		Mesh tempMesh = new Mesh();
-		tempMesh.vertices = new Vector3[9];
-		tempMesh.triangles = new int[24];
+		Vector3[] tempVertices = new Vector3[9];
+		int[] tempTriangles = new int[24];
 		for (int i = 0; i < 8; i++) {
-			tempMesh.vertices[i + 1] = new Vector3(0.25f * (float)Math.Cos(i * Math.PI / 4), 0, 0.25f * (float)Math.Sin(i * Math.PI / 4));
-			tempMesh.triangles[i * 3 + 1] = (i + 1) % 8 + 1;
-			tempMesh.triangles[i * 3 + 2] = i + 1;
+			tempVertices[i + 1] = new Vector3(0.25f * (float)Math.Cos(i * Math.PI / 4), 0, 0.25f * (float)Math.Sin(i * Math.PI / 4));
+			tempTriangles[i * 3 + 1] = (i + 1) % 8 + 1;
+			tempTriangles[i * 3 + 2] = i + 1;
 		}
-		theObject.AddComponent<MeshFilter>().mesh = tempMesh;
+		theObject.AddComponent<MeshFilter>().mesh = new Mesh { vertices = tempVertices, triangles = tempTriangles };
 		theObject.transform.rotation = itsTargetTurn;
 		return theObject;
 	}

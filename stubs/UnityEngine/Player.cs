@@ -74,7 +74,7 @@ namespace UnityEngine {
 				tempScript.isAwake = true;
 				Call(tempScript, "Awake", null);
 			}
-			foreach (Component tempScript in Components()) if (!tempScript.isStarted) {
+			foreach (Component tempScript in Components()) if (tempScript.isAwake && !tempScript.isStarted) {
 				tempScript.isStarted = true;
 				Call(tempScript, "Start", null);
 			}
