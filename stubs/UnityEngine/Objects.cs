@@ -26,11 +26,8 @@ namespace UnityEngine {
 		// Takes effect at the end of the frame
 		public static void Destroy(Object theObject) { Player.itsDoomed.Add(theObject); }
 		public static Object[] FindObjectsOfType(Type theType) {
-			List<Object> tempFound = new List<Object>();
-			foreach (GameObject tempObject in Player.Live()) {
-				tempFound.Add(tempObject);
-				tempFound.AddRange(tempObject.itsComponents);
-			}
+			List<Object> tempFound = new List<Object>(Player.Live());
+			tempFound.AddRange(Player.Components());
 			return tempFound.FindAll(theType.IsInstanceOfType).ToArray();
 		}
 	}

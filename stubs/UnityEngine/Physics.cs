@@ -2,6 +2,7 @@
 // triggers and collisions send their messages; bodies pass through, with no collision response.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine {
 	public enum ForceMode { Force, Impulse, VelocityChange }
@@ -110,7 +111,7 @@ namespace UnityEngine {
 
 		internal static RaycastHit[] Cast(Ray theRay, float theDistance, GameObject theLeftOut) {
 			List<RaycastHit> tempHits = new List<RaycastHit>();
-			foreach (Collider tempCollider in Live<Collider>()) {
+			foreach (Collider tempCollider in Player.Components().OfType<Collider>()) {
 				float tempDistance = tempCollider.Cast(theRay);
 				if (tempCollider.gameObject != theLeftOut && 0 <= tempDistance && tempDistance <= theDistance) {
 					tempHits.Add(new RaycastHit { point = theRay.origin + theRay.direction * tempDistance, distance = tempDistance, collider = tempCollider });
@@ -122,8 +123,8 @@ namespace UnityEngine {
 		// One fixed step: bodies move, then a body that comes to overlap a trigger or a solid sends its messages
 		internal static void Step() {
 			HashSet<(Rigidbody, Collider)> tempTouching = new HashSet<(Rigidbody, Collider)>();
-			List<Collider> tempColliders = Live<Collider>();
-			foreach (Rigidbody tempBody in Live<Rigidbody>()) {
+			List<Collider> tempColliders = Player.Components().OfType<Collider>().ToList();
+			foreach (Rigidbody tempBody in Player.Components().OfType<Rigidbody>()) {
 				Collider tempOwn = tempBody.GetComponent<Collider>();
 				if (tempBody.isKinematic) continue;
 				if (tempBody.useGravity) tempBody.velocity += new Vector3(0, -9.81f, 0) * Time.deltaTime;
@@ -155,12 +156,6 @@ namespace UnityEngine {
 		private static bool Overlap(Vector3[] a, Vector3[] b) {
 			for (int i = 0; i < 3; i++) if (!(a[0][i] < b[1][i] && b[0][i] < a[1][i])) return false;
 			return true;
-		}
-
-		private static List<T> Live<T>() where T : Component {
-			List<T> tempFound = new List<T>();
-			foreach (GameObject tempObject in Player.Live()) foreach (Component tempComponent in tempObject.itsComponents) if (tempComponent is T) tempFound.Add((T)tempComponent);
-			return tempFound;
 		}
 	}
 }

@@ -126,7 +126,7 @@ namespace UnityEngine {
 			if (tempResult is IEnumerator) ((MonoBehaviour)theScript).StartCoroutine((IEnumerator)tempResult);
 		}
 
-		private static List<Component> Components() {
+		internal static List<Component> Components() {
 			List<Component> tempFound = new List<Component>();
 			foreach (GameObject tempObject in Live()) tempFound.AddRange(tempObject.itsComponents);
 			return tempFound;
