@@ -37,45 +37,44 @@ namespace UnityEngine {
 		}
 
 		public static void BeginGroup(Rect thePosition) { BeginGroup(thePosition, string.Empty); }
-		public static void BeginGroup(Rect thePosition, string theText) {
-			Vector2 tempCorner = itsGroups.Count > 0 ? itsGroups.Peek() : Vector2.zero;
-			itsGroups.Push(new Vector2(tempCorner.x + thePosition.x, tempCorner.y + thePosition.y));
-		}
+		public static void BeginGroup(Rect thePosition, string theText) { itsGroups.Push(new Vector2(corner.x + thePosition.x, corner.y + thePosition.y)); }
 		public static void EndGroup() { itsGroups.Pop(); }
 
-		public static void Label(Rect thePosition, string theText, GUIStyle theStyle) { Record("label", new GUIContent(theText), thePosition, theStyle); }
-		public static void Label(Rect thePosition, GUIContent theContent) { Record("label", theContent, thePosition, null); }
+		public static void Label(Rect thePosition, string theText, GUIStyle theStyle) { Record("label", new GUIContent(theText), ToScreen(thePosition), theStyle); }
+		public static void Label(Rect thePosition, GUIContent theContent) { Record("label", theContent, ToScreen(thePosition), null); }
 		public static bool Button(Rect thePosition, string theText, GUIStyle theStyle) { return Button(thePosition, new GUIContent(theText), theStyle); }
 		// A press of the mouse button over it clicks it
 		public static bool Button(Rect thePosition, GUIContent theContent, GUIStyle theStyle) {
-			return Over(Record("button", theContent, thePosition, null)) && enabled && Input.isPressed;
+			return Over(Record("button", theContent, ToScreen(thePosition), null)) && enabled && Input.isPressed;
 		}
 		// The held mouse button sets the value from the pointer's x
 		public static float HorizontalSlider(Rect thePosition, float theValue, float theLeft, float theRight) {
 			Rect tempRect = ToScreen(thePosition);
 			if (Input.isHeld && Over(tempRect)) theValue = theLeft + (theRight - theLeft) * (Input.itsPointer.x - tempRect.x) / tempRect.width;
-			Record("slider", new GUIContent(theValue.ToString("0.00", CultureInfo.InvariantCulture)), thePosition, null);
+			Record("slider", new GUIContent(theValue.ToString("0.00", CultureInfo.InvariantCulture)), tempRect, null);
 			return theValue;
 		}
-		public static void DrawTexture(Rect thePosition, Texture theTexture) { Record("texture", new GUIContent(theTexture.name), thePosition, null); }
+		public static void DrawTexture(Rect thePosition, Texture theTexture) { Record("texture", new GUIContent(theTexture.name), ToScreen(thePosition), null); }
 
+		// The innermost open group's corner
+		private static Vector2 corner { get { return itsGroups.Count > 0 ? itsGroups.Peek() : Vector2.zero; } }
+
+		// A rect in screen pixels, through the open groups and GUI.matrix
 		private static Rect ToScreen(Rect thePosition) {
-			Vector2 tempCorner = itsGroups.Count > 0 ? itsGroups.Peek() : Vector2.zero;
-			Vector3 tempMin = matrix.MultiplyPoint3x4(new Vector3(tempCorner.x + thePosition.x, tempCorner.y + thePosition.y, 0));
-			Vector3 tempMax = matrix.MultiplyPoint3x4(new Vector3(tempCorner.x + thePosition.x + thePosition.width, tempCorner.y + thePosition.y + thePosition.height, 0));
+			Vector3 tempMin = matrix.MultiplyPoint3x4(new Vector3(corner.x + thePosition.x, corner.y + thePosition.y, 0));
+			Vector3 tempMax = matrix.MultiplyPoint3x4(new Vector3(corner.x + thePosition.x + thePosition.width, corner.y + thePosition.y + thePosition.height, 0));
 			return new Rect(tempMin.x, tempMin.y, tempMax.x - tempMin.x, tempMax.y - tempMin.y);
 		}
 		private static bool Over(Rect theRect) {
 			Vector2 tempPointer = Input.itsPointer;
 			return theRect.x <= tempPointer.x && tempPointer.x <= theRect.x + theRect.width && theRect.y <= tempPointer.y && tempPointer.y <= theRect.y + theRect.height;
 		}
-		// Draws a control on the text screen, takes its tooltip when the pointer is over it and gives its screen rect
-		private static Rect Record(string theKind, GUIContent theContent, Rect thePosition, GUIStyle theStyle) {
-			Rect tempRect = ToScreen(thePosition);
+		// Draws a control on the text screen, takes its tooltip when the pointer is over it and gives its screen rect back
+		private static Rect Record(string theKind, GUIContent theContent, Rect theRect, GUIStyle theStyle) {
 			string tempAlpha = theKind == "label" ? " alpha " + (theStyle != null ? theStyle.normal.textColor.a : 1).ToString("0.00", CultureInfo.InvariantCulture) : string.Empty;
-			itsDrawn.Add(string.Format(CultureInfo.InvariantCulture, "{0} \"{1}\" at {2:0},{3:0} {4:0}x{5:0}{6}", theKind, theContent.text.Replace("\n", "\\n"), tempRect.x, tempRect.y, tempRect.width, tempRect.height, tempAlpha));
-			if (Over(tempRect) && theContent.tooltip != string.Empty) tooltip = theContent.tooltip;
-			return tempRect;
+			itsDrawn.Add(string.Format(CultureInfo.InvariantCulture, "{0} \"{1}\" at {2:0},{3:0} {4:0}x{5:0}{6}", theKind, theContent.text.Replace("\n", "\\n"), theRect.x, theRect.y, theRect.width, theRect.height, tempAlpha));
+			if (Over(theRect) && theContent.tooltip != string.Empty) tooltip = theContent.tooltip;
+			return theRect;
 		}
 	}
 
