@@ -30,7 +30,7 @@ public class MenuAction : MonoBehaviour {
 	// メッセージ消去時刻
 	private float itsCloseTime;
 	// 音量レベル
-	private float itsVoluneLevel;
+	private float itsVolumeLevel;
 	// 音量保存フラグ
 	private bool itsPrefsFlag;
 	// GUIマトリックス初期化用
@@ -48,7 +48,7 @@ public class MenuAction : MonoBehaviour {
 		// タイマーをセットする
 		ResetTimer();
 		// 音量を取得する
-		itsVoluneLevel = PlayerPrefs.GetFloat("SoundVolumeLevel", 0.8f);
+		itsVolumeLevel = PlayerPrefs.GetFloat("SoundVolumeLevel", 0.8f);
 		// 音量保存フラグ
 		itsPrefsFlag = false;
 
@@ -73,7 +73,7 @@ public class MenuAction : MonoBehaviour {
 		// 音量保存フラグが立っていたら
 		if (itsPrefsFlag) {
 			// 音量保存
-			PlayerPrefs.SetFloat("SoundVolumeLevel", itsVoluneLevel);
+			PlayerPrefs.SetFloat("SoundVolumeLevel", itsVolumeLevel);
 			// Reached only after a slider change, so opening and closing the menu leaves the saved
 			// volume untouched.
 			PlayerPrefs.Save();
@@ -134,27 +134,27 @@ public class MenuAction : MonoBehaviour {
 							new GUIContent(string.Empty, "SoundArea"));
 		// スライダスイッチ
 		tempVolume = GUI.HorizontalSlider(new Rect(20f, 108f, 100f, 12f),
-															itsVoluneLevel, 0f, 1f);
+															itsVolumeLevel, 0f, 1f);
 		// 以前の値と異なったら
-		if (tempVolume != itsVoluneLevel) {
+		if (tempVolume != itsVolumeLevel) {
 			// 新たな音量を反映
-			itsVoluneLevel = tempVolume;
+			itsVolumeLevel = tempVolume;
 			// 音量設定
-			AudioListener.volume = itsVoluneLevel;
+			AudioListener.volume = itsVolumeLevel;
 			// 音量保存フラグを立てる
 			itsPrefsFlag = true;
 		}
 		// 音量アイコン更新
-		if (itsVoluneLevel < 0.35f) {
+		if (itsVolumeLevel < 0.35f) {
 			// Icon choice: below 0.01 uses picture 0, below 0.35 picture 1, below 0.7 picture 2,
 			// otherwise picture 3. itsVolumePicture needs at least four entries.
-			if (itsVoluneLevel < 0.01f) {
+			if (itsVolumeLevel < 0.01f) {
 				GUI.DrawTexture(new Rect(3f, 106f, 14f, 14f), itsVolumePicture[0]);
 			} else {
 				GUI.DrawTexture(new Rect(3f, 106f, 14f, 14f),itsVolumePicture[1]);
 			}
 		} else {
-			if (itsVoluneLevel < 0.7f) {
+			if (itsVolumeLevel < 0.7f) {
 				GUI.DrawTexture(new Rect(3f, 106f, 14f, 14f),itsVolumePicture[2]);
 			} else {
 				GUI.DrawTexture(new Rect(3f, 106f, 14f, 14f),itsVolumePicture[3]);
