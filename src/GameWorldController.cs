@@ -196,11 +196,11 @@ public class GameWorldController : UnityEngine.MonoBehaviour
 
     private UnityEngine.GameObject StartTarget(int theLevel, float theSpread)
     {
-        float theT = 0f;
+        float theHalfWidth = 0f;
         // Half-width of the spawn range. For example, level 2 with spread 0.5 gives 3 × 0.6 × 0.5
         // = 0.9, so x falls in [-0.9, 0.9], and z is 1.5.
-        theT = checked(theLevel + 1) * 0.6f * theSpread;
-        return (UnityEngine.GameObject)UnityEngine.Object.Instantiate(itsGameTarget, new UnityEngine.Vector3(UnityEngine.Random.Range(-theT, theT), 0.4f, theLevel - 0.5f), UnityEngine.Quaternion.Euler(90, 180, 0));
+        theHalfWidth = checked(theLevel + 1) * 0.6f * theSpread;
+        return (UnityEngine.GameObject)UnityEngine.Object.Instantiate(itsGameTarget, new UnityEngine.Vector3(UnityEngine.Random.Range(-theHalfWidth, theHalfWidth), 0.4f, theLevel - 0.5f), UnityEngine.Quaternion.Euler(90, 180, 0));
     }
 
     private IEnumerator HelpSequence()

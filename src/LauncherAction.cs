@@ -110,7 +110,7 @@ public class LauncherAction : UnityEngine.MonoBehaviour
     public virtual void OnMouseUp()
     {
         float theX = 0f;
-        float theTurn = 0f;
+        float theLift = 0f;
         // A click that missed every collider creates no ball, so release does nothing.
         if ((bool)itsHoldBall)
         {
@@ -119,9 +119,9 @@ public class LauncherAction : UnityEngine.MonoBehaviour
             theX = (itsHoldBall.transform.position.x - UnityEngine.Camera.main.transform.position.x) * 6;
             // Upward force is capped after one second of holding. Holding for 0.5 s gives 0.25,
             // and then ×10 gives an impulse of 2.5.
-            theTurn = UnityEngine.Mathf.Min(UnityEngine.Time.time - itsHoldTime, 1) * 0.5f;
+            theLift = UnityEngine.Mathf.Min(UnityEngine.Time.time - itsHoldTime, 1) * 0.5f;
             itsHoldBall.rigidbody.isKinematic = false;
-            itsHoldBall.rigidbody.AddForce(new UnityEngine.Vector3(theX, theTurn, 1) * 10, UnityEngine.ForceMode.Impulse);
+            itsHoldBall.rigidbody.AddForce(new UnityEngine.Vector3(theX, theLift, 1) * 10, UnityEngine.ForceMode.Impulse);
             itsHoldBall.rigidbody.useGravity = true;
             itsHoldBall = null;
             itsHoldTime = 0;

@@ -115,14 +115,14 @@ public class TargetAction : MonoBehaviour {
 	///////////////////////////
 	public bool BallHit(Vector3 thePoint, Vector3 theVelocity, GameObject theBall) {
 		// 中心からのズレ
-		float tempLugging;
+		float tempOffset;
 		// 割れたかどうかの判定
 		bool isCracked = false;
 
 		// ズレ具合を計算
-		tempLugging = (thePoint - itsTransform.position).magnitude;
+		tempOffset = (thePoint - itsTransform.position).magnitude;
 		// 200mm未満でヒットしていたら
-		if (tempLugging < 0.2f) {
+		if (tempOffset < 0.2f) {
 			// スピードチェック　0.5m/sを超えているか
 			if (0.5f < theVelocity.z) {
 				// 割れる
@@ -168,7 +168,7 @@ public class TargetAction : MonoBehaviour {
 				// 破砕エフェクトのプレハブを呼び出す
 				Instantiate(itsBreakEffect, itsTransform.position, Quaternion.identity);
 				// ゲーム進行制御オブジェクトに得点を伝える
-				itsGameController.SendMessage("TargetHit", (itsPhase == 1) ? Mathf.FloorToInt((itsTransform.position.z + 0.5f) * (0.25f - tempLugging) * 10000) : 0);
+				itsGameController.SendMessage("TargetHit", (itsPhase == 1) ? Mathf.FloorToInt((itsTransform.position.z + 0.5f) * (0.25f - tempOffset) * 10000) : 0);
 				// 自己消去
 				Destroy(gameObject);
 			}
@@ -177,7 +177,7 @@ public class TargetAction : MonoBehaviour {
 			// 反射音
 			AudioSource.PlayClipAtPoint(itsBallSoundClip, theBall.transform.position, itsBallSoundVolume);
 			// 240mm未満でキックバック
-			if (tempLugging < 0.24f) {
+			if (tempOffset < 0.24f) {
 				// 強めにキックバック
 				theBall.rigidbody.AddForce(theBall.rigidbody.velocity * -1.1f + (thePoint - itsTransform.position) * 10, ForceMode.VelocityChange);
 			} else {

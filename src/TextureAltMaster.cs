@@ -44,7 +44,7 @@ public class TextureAltMaster : MonoBehaviour {
 	////////////////////
 	public IEnumerator Start() {
 		// 前回の的ファイル名をPlayerPrefに記録してあるなら、即反映の為に記録
-		string tempLastHitPath = PlayerPrefs.GetString("TargetFilename", string.Empty);;
+		string tempLastFilename = PlayerPrefs.GetString("TargetFilename", string.Empty);;
 		// 各種初期化
 		itsTargetAltKey = 0;
 		// Stays 0, the default, unless a loaded file matches the saved name. Start is a coroutine,
@@ -85,46 +85,46 @@ public class TextureAltMaster : MonoBehaviour {
 				// オリジナルテクスチャファイル名格納用
 				itsFilenames = new string[tempFilenames.Length];
 				// テクスチャ数サーチ数カウンタ初期化
-				int itsCounter = 0;
+				int tempCounter = 0;
 				// 配列から一つずつ取り出し
 				foreach (object tempObject in tempFilenames) {
 					// パスID
-					string itsFullpath = (string)tempObject;
+					string tempFullpath = (string)tempObject;
 					// 拡張子を確認
-					string itsExtension = Path.GetExtension(itsFullpath);
+					string tempExtension = Path.GetExtension(tempFullpath);
 					// 拡張子が対応形式なら
-					if ((itsExtension == ".png") || (itsExtension == ".jpg") ) {
+					if ((tempExtension == ".png") || (tempExtension == ".jpg") ) {
 						// テクスチャ格納用ハンドル
-						WWW tempWWW = new WWW("file://" + itsFullpath);
+						WWW tempWWW = new WWW("file://" + tempFullpath);
 						// Yield
 						yield return tempWWW;
 
 						// エラーチェック
 						if (string.IsNullOrEmpty(tempWWW.error)) {
 							// テクスチャ用オリジナルファイル名を取得し配列保存
-							itsFilenames[itsCounter] = Path.GetFileName(itsFullpath);
+							itsFilenames[tempCounter] = Path.GetFileName(tempFullpath);
 							// カウンタインクリメント前の値と比較して、一致があれば
-							if (itsFilenames[itsCounter] == tempLastHitPath) {
+							if (itsFilenames[tempCounter] == tempLastFilename) {
 								// テクスチャ指示値をカウンタ+1に更新しておく　
 								// テクスチャ格納用配列は初期状態テクスチャwtih+1容量なので、カウンタby格納数なら、格納配列分先頭+1にpreferenceが合わさる
-								itsTextureIndex = itsCounter +1;
+								itsTextureIndex = tempCounter +1;
 							}
 							// カウンタインクリメント
-							itsCounter++;
+							tempCounter++;
 							// テクスチャ取得成功なら、ファイル名をキー、格納用配列にテクスチャを保存する
-							itsTextures[itsCounter] = tempWWW.texture;
+							itsTextures[tempCounter] = tempWWW.texture;
 							// テクスチャのフィルタとラップモードを設定する
-							itsTextures[itsCounter].filterMode = FilterMode.Bilinear;
+							itsTextures[tempCounter].filterMode = FilterMode.Bilinear;
 							// The name is stored before the counter increments and the texture
 							// after, so itsTextures[k+1] pairs with itsFilenames[k]. Failed loads
 							// and other extensions take no slot. Unfilled array slots lie past
 							// itsTextureBorder and are never selected.
-							itsTextures[itsCounter].wrapMode = TextureWrapMode.Clamp;
+							itsTextures[tempCounter].wrapMode = TextureWrapMode.Clamp;
 						}
 					}
 				}
 				// サーチ数をテクスチャ数境界値として保存
-				itsTextureBorder = itsCounter;
+				itsTextureBorder = tempCounter;
 			} else {							// パスが取得できないなら、ダミーテクスチャを挿入する
 				// Only the default slot exists, and Update never switches skins.
 				itsTextures = new Texture2D[1];
