@@ -21,11 +21,10 @@ public class BallAction : UnityEngine.MonoBehaviour
 
     public virtual void FixedUpdate()
     {
-        UnityEngine.RaycastHit[] theHits = null;
         // The sweep reaches 10% past this step's travel, so a fast ball reports a target it would
         // pass through before the next physics step.
-        theHits = itsRigidbody.SweepTestAll(itsRigidbody.velocity.normalized, itsRigidbody.velocity.magnitude * UnityEngine.Time.deltaTime * 1.1f);
-        if (!(theHits == null)) foreach (UnityEngine.RaycastHit theHit in theHits)
+        UnityEngine.RaycastHit[] theHits = itsRigidbody.SweepTestAll(itsRigidbody.velocity.normalized, itsRigidbody.velocity.magnitude * UnityEngine.Time.deltaTime * 1.1f);
+        if (theHits != null) foreach (UnityEngine.RaycastHit theHit in theHits)
         {
             // Every target hit along the sweep is reported, and the same target can be reported
             // again on later steps while the ball is still in range.

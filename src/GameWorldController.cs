@@ -107,7 +107,7 @@ public class GameWorldController : UnityEngine.MonoBehaviour
     {
         // While waiting at the menu, hovering either creates the menu once or keeps the existing
         // one alive by resetting its timer.
-        if (itsMenuCommand == 0) if ((bool)itsMenu) ((MenuAction)itsMenu.GetComponent(typeof(MenuAction))).ResetTimer(); else itsMenu = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(itsMenuPlane);
+        if (itsMenuCommand == 0) if (itsMenu) ((MenuAction)itsMenu.GetComponent(typeof(MenuAction))).ResetTimer(); else itsMenu = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(itsMenuPlane);
         // Hovering during the hint's full-display period starts its fade at once.
         if (itsMessageFlag && !(UnityEngine.Time.time >= itsMessageTime)) itsMessageTime = UnityEngine.Time.time;
     }
@@ -147,10 +147,8 @@ public class GameWorldController : UnityEngine.MonoBehaviour
     private IEnumerator GameSequence()
     {
         UnityEngine.GameObject theGameTarget = null;
-        int theTargetLevel = new int();
-        float theTargetSpread = new float();
-        theTargetLevel = 1;
-        theTargetSpread = 0;
+        int theTargetLevel = 1;
+        float theTargetSpread = 0;
         itsScoreManager.GameStart();
         itsRemainTime = 90;
         itsEndTime = UnityEngine.Time.time + itsRemainTime;
@@ -164,7 +162,7 @@ public class GameWorldController : UnityEngine.MonoBehaviour
         {
             theGameTarget = StartTarget(theTargetLevel, theTargetSpread);
             itsHitFlag = false;
-            while ((bool)theGameTarget) yield return new UnityEngine.WaitForSeconds(0.1f);
+            while (theGameTarget) yield return new UnityEngine.WaitForSeconds(0.1f);
             yield return new UnityEngine.WaitForSeconds(0.1f);
             if (itsHitFlag)
             {
@@ -196,10 +194,9 @@ public class GameWorldController : UnityEngine.MonoBehaviour
 
     private UnityEngine.GameObject StartTarget(int theLevel, float theSpread)
     {
-        float theHalfWidth = 0f;
         // Half-width of the spawn range. For example, level 2 with spread 0.5 gives 3 × 0.6 × 0.5
         // = 0.9, so x falls in [-0.9, 0.9], and z is 1.5.
-        theHalfWidth = checked(theLevel + 1) * 0.6f * theSpread;
+        float theHalfWidth = checked(theLevel + 1) * 0.6f * theSpread;
         return (UnityEngine.GameObject)UnityEngine.Object.Instantiate(itsGameTarget, new UnityEngine.Vector3(UnityEngine.Random.Range(-theHalfWidth, theHalfWidth), 0.4f, theLevel - 0.5f), UnityEngine.Quaternion.Euler(90, 180, 0));
     }
 

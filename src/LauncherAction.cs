@@ -38,10 +38,9 @@ public class LauncherAction : UnityEngine.MonoBehaviour
 
     public virtual void Update()
     {
-        float theAxisV = 0f;
         UnityEngine.GameObject theBall = null;
         // Holding the "Void" button stops colour switching.
-        theAxisV = !UnityEngine.Input.GetButton("Void") ? UnityEngine.Input.GetAxis("SwitchBallColor") : 0;
+        float theAxisV = !UnityEngine.Input.GetButton("Void") ? UnityEngine.Input.GetAxis("SwitchBallColor") : 0;
         // Edge-triggered switching: a push past 0.9 changes colour once, and the axis must fall
         // back below 0.1 in that direction before another change.
         switch (itsBallColorKey)
@@ -112,7 +111,7 @@ public class LauncherAction : UnityEngine.MonoBehaviour
         float theX = 0f;
         float theLift = 0f;
         // A click that missed every collider creates no ball, so release does nothing.
-        if ((bool)itsHoldBall)
+        if (itsHoldBall)
         {
             // Sideways force grows with the offset from the camera's x; for example, an offset of
             // 0.1 gives x = 0.6.

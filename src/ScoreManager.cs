@@ -81,7 +81,6 @@ public class ScoreManager : MonoBehaviour {
 	// Updateメソッド //
 	////////////////////
 	public void Update() {
-		float tempAlpha;
 		Color tempColor;
 		// ゲーム中だったら
 		if (isGameBusy) {
@@ -89,21 +88,18 @@ public class ScoreManager : MonoBehaviour {
 			if (itsScoreAlpha < 1f) {
 				// The score fades in over 0.5 s. The table dims from 1 to 0.2 over 1.6 s.
 				itsScoreAlpha = Mathf.Min(itsScoreAlpha + 2 * Time.deltaTime, 1f);
-				tempAlpha = itsScoreAlpha;
 				tempColor = itsScoreStyle.normal.textColor;
-				tempColor.a = tempAlpha;
+				tempColor.a = itsScoreAlpha;
 				itsScoreStyle.normal.textColor = tempColor;
 			}
 			// 記録履歴アルファを更新する
 			if (itsRecordAlpha > 0.2f) {
 				itsRecordAlpha = Mathf.Max(itsRecordAlpha - 0.5f * Time.deltaTime, 0.2f);
-				tempAlpha = itsRecordAlpha;
 				tempColor = itsRecordStyle.normal.textColor;
-				tempColor.a = tempAlpha;
+				tempColor.a = itsRecordAlpha;
 				itsRecordStyle.normal.textColor = tempColor;
-				tempAlpha = itsRecordAlpha;
 				tempColor = itsTitleStyle.normal.textColor;
-				tempColor.a = tempAlpha;
+				tempColor.a = itsRecordAlpha;
 				itsTitleStyle.normal.textColor = tempColor;
 			}
 		} else {
@@ -112,9 +108,8 @@ public class ScoreManager : MonoBehaviour {
 			if (itsScoreAlpha > 0f) {
 				// At 0.1 per second the score takes 10 s to fade out after a game.
 				itsScoreAlpha = Mathf.Max(itsScoreAlpha - 0.1f * Time.deltaTime, 0f);
-				tempAlpha = itsScoreAlpha;
 				tempColor = itsScoreStyle.normal.textColor;
-				tempColor.a = tempAlpha;
+				tempColor.a = itsScoreAlpha;
 				itsScoreStyle.normal.textColor = tempColor;
 			} else {
 				// The new-record row keeps blinking until the score has fully faded. Index 5 marks
@@ -125,13 +120,11 @@ public class ScoreManager : MonoBehaviour {
 			// 記録履歴アルファを更新する
 			if (itsRecordAlpha < 1f) {
 				itsRecordAlpha = Mathf.Min(itsRecordAlpha + 0.5f * Time.deltaTime, 1f);
-				tempAlpha = itsRecordAlpha;
 				tempColor = itsRecordStyle.normal.textColor;
-				tempColor.a = tempAlpha;
+				tempColor.a = itsRecordAlpha;
 				itsRecordStyle.normal.textColor = tempColor;
-				tempAlpha = itsRecordAlpha;
 				tempColor = itsTitleStyle.normal.textColor;
-				tempColor.a = tempAlpha;
+				tempColor.a = itsRecordAlpha;
 				itsTitleStyle.normal.textColor = tempColor;
 			}
 		}
@@ -197,15 +190,15 @@ public class ScoreManager : MonoBehaviour {
 		if (itsUpdateIndex < 5) {
 			// Only the slots from itsUpdateIndex down to 4 have changed, so only those keys are
 			// written.
-			PlayerPrefs.SetFloat("HighScore4", (float)itsRecords[4]);
+			PlayerPrefs.SetFloat("HighScore4", itsRecords[4]);
 			if (itsUpdateIndex < 4) {
-				PlayerPrefs.SetFloat("HighScore3", (float)itsRecords[3]);
+				PlayerPrefs.SetFloat("HighScore3", itsRecords[3]);
 				if (itsUpdateIndex < 3) {
-					PlayerPrefs.SetFloat("HighScore2", (float)itsRecords[2]);
+					PlayerPrefs.SetFloat("HighScore2", itsRecords[2]);
 					if (itsUpdateIndex < 2) {
-						PlayerPrefs.SetFloat("HighScore1", (float)itsRecords[1]);
+						PlayerPrefs.SetFloat("HighScore1", itsRecords[1]);
 						if (itsUpdateIndex < 1) {
-							PlayerPrefs.SetFloat("HighScore0", (float)itsRecords[0]);
+							PlayerPrefs.SetFloat("HighScore0", itsRecords[0]);
 						}
 					}
 				}

@@ -70,9 +70,8 @@ public class TargetAction : MonoBehaviour {
 					Vector3 tempPosition;
 					// Snapping removes the overshoot of the last step. The phase changes in the
 					// same frame, so TargetWait starts only once.
-					float tempY = 0.99f;
 					tempPosition = itsTransform.position;
-					tempPosition.y = tempY;
+					tempPosition.y = 0.99f;
 					itsTransform.position = tempPosition;
 					// 相位変更
 					itsPhase = 1;
@@ -132,14 +131,11 @@ public class TargetAction : MonoBehaviour {
 				tempCrackedObjects = ((MeshCracker)GetComponent(typeof(MeshCracker))).CrackMesh();
 				
 				// 破片を物理挙動させる
-				foreach (GameObject item in tempCrackedObjects) {
+				foreach (GameObject tempObject in tempCrackedObjects) {
 					// Each fragment gets its own Rigidbody and a convex MeshCollider, since a
 					// non-kinematic Rigidbody needs a convex mesh collider.
-					GameObject tempObject;
 					Rigidbody tempBody;
 					MeshCollider tempCollider;
-					// 破片パーツオブジェクトを取り出して
-					tempObject = item;
 					// Rigidbodyコンポーネントを追加、
 					tempBody = (Rigidbody)tempObject.AddComponent(typeof(Rigidbody));
 					// MeshColliderコンポーネントを追加

@@ -44,7 +44,7 @@ public class TextureAltMaster : MonoBehaviour {
 	////////////////////
 	public IEnumerator Start() {
 		// 前回の的ファイル名をPlayerPrefに記録してあるなら、即反映の為に記録
-		string tempLastFilename = PlayerPrefs.GetString("TargetFilename", string.Empty);;
+		string tempLastFilename = PlayerPrefs.GetString("TargetFilename", string.Empty);
 		// 各種初期化
 		itsTargetAltKey = 0;
 		// Stays 0, the default, unless a loaded file matches the saved name. Start is a coroutine,
@@ -87,9 +87,7 @@ public class TextureAltMaster : MonoBehaviour {
 				// テクスチャ数サーチ数カウンタ初期化
 				int tempCounter = 0;
 				// 配列から一つずつ取り出し
-				foreach (object tempObject in tempFilenames) {
-					// パスID
-					string tempFullpath = (string)tempObject;
+				foreach (string tempFullpath in tempFilenames) {
 					// 拡張子を確認
 					string tempExtension = Path.GetExtension(tempFullpath);
 					// 拡張子が対応形式なら
