@@ -166,9 +166,9 @@ public class GameWorldController : UnityEngine.MonoBehaviour
             yield return new UnityEngine.WaitForSeconds(0.1f);
             if (itsHitFlag)
             {
-                if (theTargetLevel < 4) theTargetLevel = checked(theTargetLevel + 1);
+                if (theTargetLevel < 4) theTargetLevel = theTargetLevel + 1;
             }
-            else if (1 < theTargetLevel) theTargetLevel = checked(theTargetLevel - 1);
+            else if (1 < theTargetLevel) theTargetLevel = theTargetLevel - 1;
             if (!(theTargetSpread >= 1)) theTargetSpread += 0.1f;
         }
         yield return new UnityEngine.WaitForSeconds(1);
@@ -183,7 +183,7 @@ public class GameWorldController : UnityEngine.MonoBehaviour
             itsRemainTime = UnityEngine.Mathf.Max(itsEndTime - UnityEngine.Time.time, 0);
             // Cube rate runs from 1 down to 0. For example, 45 s left gives rate 0.5 and shows 45;
             // 44.2 s is shown as 45.
-            itsCubeMotor.MovePosX(itsRemainTime / 90, checked((int)UnityEngine.Mathf.Ceil(itsRemainTime)));
+            itsCubeMotor.MovePosX(itsRemainTime / 90, (int)UnityEngine.Mathf.Ceil(itsRemainTime));
         }
     }
 
@@ -196,7 +196,7 @@ public class GameWorldController : UnityEngine.MonoBehaviour
     {
         // Half-width of the spawn range. For example, level 2 with spread 0.5 gives 3 × 0.6 × 0.5
         // = 0.9, so x falls in [-0.9, 0.9], and z is 1.5.
-        float theHalfWidth = checked(theLevel + 1) * 0.6f * theSpread;
+        float theHalfWidth = (theLevel + 1) * 0.6f * theSpread;
         return (UnityEngine.GameObject)UnityEngine.Object.Instantiate(itsGameTarget, new UnityEngine.Vector3(UnityEngine.Random.Range(-theHalfWidth, theHalfWidth), 0.4f, theLevel - 0.5f), UnityEngine.Quaternion.Euler(90, 180, 0));
     }
 

@@ -43,12 +43,12 @@ public class HelpAction : UnityEngine.MonoBehaviour
             if (0 < itsCurrentPage)
             {
                 if (UnityEngine.GUI.Button(new UnityEngine.Rect(10, 546, 120, 30), "最初のページ", itsButtonStyle)) itsCurrentPage = 0;
-                if (UnityEngine.GUI.Button(new UnityEngine.Rect(150, 546, 120, 30), "前のページ", itsButtonStyle)) itsCurrentPage = checked(itsCurrentPage - 1);
+                if (UnityEngine.GUI.Button(new UnityEngine.Rect(150, 546, 120, 30), "前のページ", itsButtonStyle)) itsCurrentPage = itsCurrentPage - 1;
             }
-            if (itsCurrentPage < checked(itsHelpTexts.Length - 1))
+            if (itsCurrentPage < itsHelpTexts.Length - 1)
             {
-                if (UnityEngine.GUI.Button(new UnityEngine.Rect(512, 546, 120, 30), "次のページ", itsButtonStyle)) itsCurrentPage = checked(itsCurrentPage + 1);
-                if (UnityEngine.GUI.Button(new UnityEngine.Rect(652, 546, 120, 30), "最後のページ", itsButtonStyle)) itsCurrentPage = checked(itsHelpTexts.Length - 1);
+                if (UnityEngine.GUI.Button(new UnityEngine.Rect(512, 546, 120, 30), "次のページ", itsButtonStyle)) itsCurrentPage = itsCurrentPage + 1;
+                if (UnityEngine.GUI.Button(new UnityEngine.Rect(652, 546, 120, 30), "最後のページ", itsButtonStyle)) itsCurrentPage = itsHelpTexts.Length - 1;
             }
             // Closing keeps the current page, so reopening help shows the last page viewed.
             if (UnityEngine.GUI.Button(new UnityEngine.Rect(290, 546, 202, 30), "閉じる", itsButtonStyle)) itsCamera.camera.enabled = false;

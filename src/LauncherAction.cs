@@ -32,7 +32,7 @@ public class LauncherAction : UnityEngine.MonoBehaviour
     {
         // A saved index beyond the ball array is clamped to the last ball; a negative saved value
         // is not clamped.
-        itsBallIndex = UnityEngine.Mathf.Min(UnityEngine.PlayerPrefs.GetInt("BallColor", 0), checked(itsGameBalls.Length - 1));
+        itsBallIndex = UnityEngine.Mathf.Min(UnityEngine.PlayerPrefs.GetInt("BallColor", 0), itsGameBalls.Length - 1);
         itsGuiMatrix = ScreenManager.GetGuiMatrix(UnityEngine.Vector2.zero, 1, 0);
     }
 
@@ -57,12 +57,12 @@ public class LauncherAction : UnityEngine.MonoBehaviour
                 if (!(0 >= theAxisV))
                 {
                     // Wraps around at both ends of the ball array.
-                    itsBallIndex = itsBallIndex >= checked(itsGameBalls.Length - 1) ? 0 : checked(itsBallIndex + 1);
+                    itsBallIndex = itsBallIndex >= itsGameBalls.Length - 1 ? 0 : itsBallIndex + 1;
                     itsBallColorKey = 1;
                 }
                 else
                 {
-                    itsBallIndex = 0 >= itsBallIndex ? checked(itsGameBalls.Length - 1) : checked(itsBallIndex - 1);
+                    itsBallIndex = 0 >= itsBallIndex ? itsGameBalls.Length - 1 : itsBallIndex - 1;
                     itsBallColorKey = -1;
                 }
                 // Drops a preview ball of the new colour with a small upward kick, and saves the
