@@ -1,4 +1,4 @@
-// The jobs of DESIGN.md, run on example/'s scene through the stand-in's typed commands.
+// Each job of the game, run on example/'s scene through the stand-in's typed commands.
 using System;
 using System.IO;
 using System.Linq;

@@ -38,7 +38,7 @@ namespace UnityEngine {
 			PlayerPrefs.Load();
 		}
 
-		// Runs the commands of DESIGN.md until their end or Application.Quit
+		// Runs the typed commands of the README until their end or Application.Quit
 		public static void Run(TextReader theInput, TextWriter theOutput) {
 			string tempLine;
 			itsOutput = theOutput;
