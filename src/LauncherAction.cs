@@ -89,7 +89,7 @@ public class LauncherAction : UnityEngine.MonoBehaviour
 
     public virtual void OnMouseDown()
     {
-        UnityEngine.RaycastHit theHit = new UnityEngine.RaycastHit();
+        UnityEngine.RaycastHit theHit;
         if (UnityEngine.Physics.Raycast(UnityEngine.Camera.main.ScreenPointToRay(UnityEngine.Input.mousePosition), out theHit))
         {
             // The ball is placed 0.051 in front of the clicked point and held there until the
